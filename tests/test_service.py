@@ -27,9 +27,12 @@ def call(method, **args):
 	return urllib.request.urlopen(URL + method, urllib.parse.urlencode(args).encode()).read().decode()
 
 
+def ids(increment):
+	return [int(i) for i in re.findall(r"<int>(\d+)</int>", call("getIds", increment=increment))]
+
+
 def test_getIds():
-	a = [int(i) for i in re.findall(r"<int>(\d+)</int>", call("getIds", increment=3))]
-	b = [int(i) for i in re.findall(r"<int>(\d+)</int>", call("getIds", increment=2))]
+	a, b = ids(3), ids(2)
 	assert a == [a[0], a[0] - 1, a[0] - 2] and b == [a[0] + 2, a[0] + 1]
 
 
