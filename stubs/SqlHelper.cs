@@ -3,7 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using MySqlConnector;
 
-namespace Microsoft.ApplicationBlocks.Data2
+namespace Microsoft.ApplicationBlocks.Data
 {
 	public class SqlHelper
 	{

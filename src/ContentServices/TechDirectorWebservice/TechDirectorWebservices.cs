@@ -4,7 +4,7 @@ using System.Data;
 using System.Web;
 using System.Web.Services;
 using System.Data.SqlClient;
-using Microsoft.ApplicationBlocks.Data2;
+using Microsoft.ApplicationBlocks.Data;
 using System.Configuration;
 using GoldPocket.Util.Tracing;
 
