@@ -52,7 +52,7 @@ namespace TechDirectorWebService
 		{
             TraceWrapper.TraceMethodEntry("Increment is " + increment.ToString());
 
-			SqlParameter[] pArms={new SqlParameter("@Increment",(object)increment)};
+			SqlParameter[] pArms={new SqlParameter("@Increment",increment)};
 			int startingId;
 			
 			try
